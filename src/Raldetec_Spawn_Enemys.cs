@@ -1,0 +1,41 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class Raldetec_Spawn_Enemys : MonoBehaviour
+{
+	public Transform PrefabEnemy;
+
+	public float HowManyEnemys;
+
+	public virtual void Update()
+	{
+		// Counts every object tagged Enemy in the scene, not only the ones this spawner made.
+		GameObject[] array = GameObject.FindGameObjectsWithTag("Enemy");
+		if (!(array.Length >= HowManyEnemys))
+		{
+			// A new coroutine starts on each frame below the limit, and each one spawns after 0.5
+			// s, so the count can go past HowManyEnemys.
+			StartCoroutine("SpawnEnemy");
+		}
+	}
+
+	public virtual IEnumerator SpawnEnemy()
+	{
+		yield return new WaitForSeconds(0.5f);
+		Transform transform = (Transform)UnityEngine.Object.Instantiate(PrefabEnemy, base.gameObject.transform.position, base.transform.rotation);
+		StopCoroutine("SpawnEnemy");
+	}
+
+	public virtual void Main()
+	{
+	}
+
+	public Raldetec_Spawn_Enemys()
+	{
+		HowManyEnemys = 5;
+	}
+}
