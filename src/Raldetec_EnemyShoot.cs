@@ -17,8 +17,8 @@ public Transform EnemyBullet;
   // A new random delay is drawn every frame, so the firing gaps vary between shots.
   float WaitTime = Random.Range(MinimumFireRate, MaximumFireRate);
   
-  // A shot fires once Time.time passes nextFire plus a fresh random delay.
-  if (Time.time-WaitTime > nextFire) {
+  // A shot fires once Time.time passes nextFire, one random delay after the last shot.
+  if (Time.time > nextFire) {
        nextFire = Time.time + WaitTime;
       //Instantiate the gun muzzle flash
 		Transform GunMuzzle;
