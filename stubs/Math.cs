@@ -105,7 +105,7 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width, height;
+        public float height;
     }
 
     public struct Color
