@@ -58,8 +58,8 @@ public class Infantry_Follow : MonoBehaviour{
 		// Rescanning every 0.05 seconds keeps the target on the nearest enemy as enemies die or
 		// move.
 		InvokeRepeating("ScanForTarget", 0, scanFrequency);
-		// This throws if no object tagged Enemy exists when the unit starts.
-		target = GameObject.FindWithTag("Enemy").transform;
+		// With no object tagged Enemy yet, the target stays empty until a scan finds one.
+		if(GameObject.FindWithTag("Enemy") != null) target = GameObject.FindWithTag("Enemy").transform;
 	
 		// randomize our movement & rotation speed
 		moveSpeed = Random.Range(MinimumMoveSpeed, MaximumMoveSpeed);

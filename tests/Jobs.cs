@@ -263,8 +263,14 @@ public class Jobs : Level
         timed.InfantryLifeSpan = 0.2f;
         timed.InfantryTimedOut = Make("TimedOut").transform;
         Shooter(shortLived);
+        UnityEngine.Object.Destroy(enemy);
+        Engine.Step();
         Engine.Add(shortLived);
-        Engine.Step(15);
+        Engine.Step();
+        Engine.Add(Make("Enemy", 50));
+        Engine.Step(8);
+        Assert.True(shortLived.transform.position.z > 30);
+        Engine.Step(7);
         Assert.True(shortLived == null);
         Assert.Equal(1, Count("TimedOut"));
     }
