@@ -59,7 +59,8 @@ public class Infantry_Follow : MonoBehaviour{
 		// move.
 		InvokeRepeating("ScanForTarget", 0, scanFrequency);
 		// With no object tagged Enemy yet, the target stays empty until a scan finds one.
-		if(GameObject.FindWithTag("Enemy") != null) target = GameObject.FindWithTag("Enemy").transform;
+		GameObject firstEnemy = GameObject.FindWithTag("Enemy");
+		if(firstEnemy != null) target = firstEnemy.transform;
 	
 		// randomize our movement & rotation speed
 		moveSpeed = Random.Range(MinimumMoveSpeed, MaximumMoveSpeed);
