@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using Boo.Lang.Runtime;
 using UnityEngine;
 
@@ -57,9 +56,5 @@ public class Raldetec_Gun_Clamp : MonoBehaviour
 	public virtual void Main()
 	{
 		StartCoroutine("DestroyGunWhenAnotherIsPickedUp");
-	}
-
-	public Raldetec_Gun_Clamp()
-	{
 	}
 }

@@ -1,25 +1,23 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
 public class Raldetec_Raycast : MonoBehaviour
 {
-	public float RayCastDistance;
+	public float RayCastDistance = 50;
 
-	public float RayCastDistanceZoomedIn;
+	public float RayCastDistanceZoomedIn = 100;
 
-	public float RayCastDistanceZoomedOut;
+	public float RayCastDistanceZoomedOut = 50;
 
 	public string xx;
 
 	public AudioClip BulletSound;
 
-	public float BulletShootRate;
+	public float BulletShootRate = 1f;
 
-	public float AmmoDeductAmount;
+	public float AmmoDeductAmount = 1;
 
 	public string xxx;
 
@@ -31,7 +29,7 @@ public class Raldetec_Raycast : MonoBehaviour
 
 	public string xxxx;
 
-	public float EnemyDamage;
+	public float EnemyDamage = 30;
 
 	public Transform BloodFabEnemy;
 
@@ -131,15 +129,5 @@ public class Raldetec_Raycast : MonoBehaviour
 
 	public virtual void Main()
 	{
-	}
-
-	public Raldetec_Raycast()
-	{
-		RayCastDistance = 50;
-		RayCastDistanceZoomedIn = 100;
-		RayCastDistanceZoomedOut = 50;
-		BulletShootRate = 1f;
-		AmmoDeductAmount = 1;
-		EnemyDamage = 30;
 	}
 }

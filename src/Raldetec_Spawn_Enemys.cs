@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -9,7 +7,7 @@ public class Raldetec_Spawn_Enemys : MonoBehaviour
 {
 	public Transform PrefabEnemy;
 
-	public float HowManyEnemys;
+	public float HowManyEnemys = 5;
 
 	public virtual void Update()
 	{
@@ -32,10 +30,5 @@ public class Raldetec_Spawn_Enemys : MonoBehaviour
 
 	public virtual void Main()
 	{
-	}
-
-	public Raldetec_Spawn_Enemys()
-	{
-		HowManyEnemys = 5;
 	}
 }
