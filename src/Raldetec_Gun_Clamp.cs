@@ -26,23 +26,23 @@ public class Raldetec_Gun_Clamp : MonoBehaviour
 		// Re-looked up every frame, so the clamp follows whichever object holds the tag now; if
 		// that object disappears, this lookup throws.
 		target = GameObject.FindWithTag(WhatTagToFollow).transform;
-		float num = target.eulerAngles.y;
-		float num2 = target.position.y + 0f;
-		float num3 = base.transform.eulerAngles.y;
-		float num4 = base.transform.position.y;
+		float targetYaw = target.eulerAngles.y;
+		float targetHeight = target.position.y + 0f;
+		float yaw = transform.eulerAngles.y;
+		float height = transform.position.y;
 		// The factor is zero, so the yaw never changes here; facing comes from the forward copy
 		// below.
-		num3 = Mathf.LerpAngle(num3, num, 0f * Time.deltaTime);
+		yaw = Mathf.LerpAngle(yaw, targetYaw, 0f * Time.deltaTime);
 		// At 200 × deltaTime the factor reaches 1 from 5 ms frames on, and Lerp clamps it, so the
 		// height snaps to the carrier's.
-		num4 = Mathf.Lerp(num4, num2, 200f * Time.deltaTime);
-		Quaternion quaternion = Quaternion.Euler(0f, num3, 0f);
-		base.transform.position = target.position;
-		base.transform.position -= quaternion * Vector3.forward * 0f;
-		Vector3 position = base.transform.position;
-		position.y = num4;
-		base.transform.position = position;
-		base.transform.forward = target.forward;
+		height = Mathf.Lerp(height, targetHeight, 200f * Time.deltaTime);
+		Quaternion rotation = Quaternion.Euler(0f, yaw, 0f);
+		transform.position = target.position;
+		transform.position -= rotation * Vector3.forward * 0f;
+		Vector3 position = transform.position;
+		position.y = height;
+		transform.position = position;
+		transform.forward = target.forward;
 	}
 
 	public virtual IEnumerator DestroyGunWhenAnotherIsPickedUp()

@@ -47,7 +47,7 @@ public class Raldetec_Raycast : MonoBehaviour
 	{
 		// Taken before input is read, so the ray uses this frame's facing.
 		Vector3 direction = base.transform.TransformDirection(Vector3.forward);
-		RaycastHit hitInfo = default(RaycastHit);
+		RaycastHit hitInfo;
 		if (Input.GetButtonDown("Fire2"))
 		{
 			// Holding Fire2 uses the zoomed-in range, and releasing it restores the zoomed-out
@@ -64,7 +64,7 @@ public class Raldetec_Raycast : MonoBehaviour
 		}
 		// Fires only once Time.time passes NextShoot, so BulletShootRate is the minimum number of
 		// seconds between shots, not shots per second.
-		if (!(Time.time <= NextShoot))
+		if (Time.time > NextShoot)
 		{
 			NextShoot = Time.time + BulletShootRate;
 			// Restarting the coroutine stops an earlier flash from turning the plane off early.

@@ -12,8 +12,8 @@ public class Raldetec_Spawn_Enemys : MonoBehaviour
 	public virtual void Update()
 	{
 		// Counts every object tagged Enemy in the scene, not only the ones this spawner made.
-		GameObject[] array = GameObject.FindGameObjectsWithTag("Enemy");
-		if (!(array.Length >= HowManyEnemys))
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		if (enemies.Length < HowManyEnemys)
 		{
 			// A new coroutine starts on each frame below the limit, and each one spawns after 0.5
 			// s, so the count can go past HowManyEnemys.
@@ -24,7 +24,7 @@ public class Raldetec_Spawn_Enemys : MonoBehaviour
 	public virtual IEnumerator SpawnEnemy()
 	{
 		yield return new WaitForSeconds(0.5f);
-		Transform transform = (Transform)UnityEngine.Object.Instantiate(PrefabEnemy, base.gameObject.transform.position, base.transform.rotation);
+		Instantiate(PrefabEnemy, gameObject.transform.position, transform.rotation);
 		StopCoroutine("SpawnEnemy");
 	}
 

@@ -15,20 +15,18 @@ public class Teleport : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider collision)
 	{
 		// The tag is compared with an exact, case-sensitive string.
-		if (!(collision.gameObject.tag == "MainCharacter"))
+		if (collision.gameObject.tag != "MainCharacter")
 		{
 			return;
 		}
 		// The screen effect spawns at the trigger's own position and rotation.
-		Transform transform = (Transform)UnityEngine.Object.Instantiate(WhiteScreen, base.gameObject.transform.position, base.transform.rotation);
-		GameObject[] array = GameObject.FindGameObjectsWithTag("MainCharacter");
-		int num = 0;
-		GameObject[] array2 = array;
+		Instantiate(WhiteScreen, gameObject.transform.position, transform.rotation);
+		GameObject[] characters = GameObject.FindGameObjectsWithTag("MainCharacter");
 		// Every object tagged MainCharacter is moved to the same point, not only the one that
 		// entered.
-		for (int length = array2.Length; num < length; num++)
+		foreach (GameObject character in characters)
 		{
-			array2[num].transform.position = new Vector3(XPosition, YPosition, ZPosition);
+			character.transform.position = new Vector3(XPosition, YPosition, ZPosition);
 		}
 	}
 
