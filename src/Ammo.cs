@@ -10,8 +10,7 @@ public class Ammo : MonoBehaviour {
     public virtual void Update()
     {
         // The counter is drawn before it is clamped, so a negative value can show for one frame.
-        string text = "Ammo : ";
-        guiText.text = text + Counter;
+        guiText.text = "Ammo : " + Counter;
     if(Counter<0){Counter=0;}
     }
     /// <summary>

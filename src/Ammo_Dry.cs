@@ -8,8 +8,7 @@ public Transform DefaultGun;
 	public virtual void  Update (){
 		// When ammo runs out the current gun is replaced by DefaultGun.
 		if (Ammo.Counter<1){
-			Transform GunPickup;
-			GunPickup = (Transform)Instantiate(DefaultGun,gameObject.transform.position,Quaternion.identity);
+			Instantiate(DefaultGun,gameObject.transform.position,Quaternion.identity);
 			Destroy(gameObject);
 		}
 		

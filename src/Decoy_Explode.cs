@@ -11,8 +11,7 @@ public class Decoy_Explode : MonoBehaviour {
 		// WhatKey must name a valid input key; the decoy is replaced by the Prefabs instance on
 		// that press.
 		if (Input.GetKeyDown(WhatKey)){
-			Transform ExplodeFab;
-			ExplodeFab = (Transform)Instantiate(Prefabs,transform.position,Quaternion.identity);
+			Instantiate(Prefabs,transform.position,Quaternion.identity);
 			Destroy(gameObject);
 		}
 	}

@@ -9,8 +9,7 @@ public class EnemyCount : MonoBehaviour {
 
     public virtual void Update()
     {
-        string text = "Kills : ";
-        guiText.text = (text + Amount);
+        guiText.text = "Kills : " + Amount;
     }
     public virtual void Main () {}
 }

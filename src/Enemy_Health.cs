@@ -27,8 +27,7 @@ public class Enemy_Health : MonoBehaviour {
 			}
 			
 			
-			Transform BloodyDead;
-			BloodyDead = (Transform)Instantiate(EnemyDeadFab,transform.position,Quaternion.identity);
+			Instantiate(EnemyDeadFab,transform.position,Quaternion.identity);
 			Destroy(gameObject);
 			
 			

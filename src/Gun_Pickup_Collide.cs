@@ -13,8 +13,7 @@ public class Gun_Pickup_Collide : MonoBehaviour {
 
 		if(collision.gameObject.tag == "Player"){
 			
-			Transform GunPickup;
-			GunPickup = (Transform)Instantiate(GunPrefab,gameObject.transform.position,transform.rotation);
+			Instantiate(GunPrefab,gameObject.transform.position,transform.rotation);
 			Destroy(gameObject);
 
 	}

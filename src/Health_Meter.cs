@@ -10,8 +10,7 @@ public class Health_Meter : MonoBehaviour {//used to determine meter status /// 
 		// The meter height is the player's health in pixels; at zero or below the game-over GUI
 		// appears once and the meter is removed.
 		if (guiTexture.pixelInset.height<=0){
-			Transform GameOver;
-			GameOver = (Transform)Instantiate(GameOverGUI,gameObject.transform.position,Quaternion.identity);
+			Instantiate(GameOverGUI,gameObject.transform.position,Quaternion.identity);
 			Destroy(gameObject);
 		}
 	}

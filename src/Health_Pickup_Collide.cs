@@ -8,8 +8,7 @@ public class Health_Pickup_Collide : MonoBehaviour {
 		
 		if(collision.gameObject.tag == "Player"){
 			
-			Transform HealthUp;
-			HealthUp = (Transform)Instantiate(HealthScreenPrefab,gameObject.transform.position,Quaternion.identity);
+			Instantiate(HealthScreenPrefab,gameObject.transform.position,Quaternion.identity);
 			
 			GameObject[] FindAllUpdatedHealthMeters;
 				FindAllUpdatedHealthMeters = GameObject.FindGameObjectsWithTag("HealthMeter");

@@ -47,8 +47,7 @@ public class Infantry_Follow : MonoBehaviour{
 	}
 	
 	public virtual void DestroyInfantry(){
-		Transform InfantryDead;
-		InfantryDead = (Transform)Instantiate(InfantryTimedOut,gameObject.transform.position,transform.rotation);
+		Instantiate(InfantryTimedOut,gameObject.transform.position,transform.rotation);
 		Destroy(gameObject);
 	}
 	
@@ -84,8 +83,7 @@ public class Infantry_Follow : MonoBehaviour{
 			
 			EnemyCount.Amount++;//add total killed
 			
-			Transform DeadBodyCreated;
-			DeadBodyCreated = (Transform)Instantiate(EnemyDeadFab,gameObject.transform.position,Quaternion.identity);
+			Instantiate(EnemyDeadFab,gameObject.transform.position,Quaternion.identity);
 			Destroy(gameObject);
 			
 			}

@@ -15,11 +15,10 @@ public class Kill_Streak_Meter : MonoBehaviour {//used to determine meter status
 		// The meter fills at heights of 200 or more, which is 20 kills at 10 per kill when
 		// starting from 1.
 		if (guiTexture.pixelInset.height>199){
-			Transform KillStreakReward;
-			KillStreakReward = (Transform)Instantiate(KillStreakAward,gameObject.transform.position,Quaternion.identity);
+			Instantiate(KillStreakAward,gameObject.transform.position,Quaternion.identity);
 			// Both the reward and its GUI are spawned before the meter resets to 1, so one full
 			// meter gives one reward.
-			KillStreakReward = (Transform)Instantiate(KillStreakGui,gameObject.transform.position,Quaternion.identity);
+			Instantiate(KillStreakGui,gameObject.transform.position,Quaternion.identity);
 			
 			Rect inset = guiTexture.pixelInset;
 			inset.height = 1;//reseting the meter

@@ -15,8 +15,7 @@ public class Kill_Streal_Package : MonoBehaviour {
 		Health -= damage;
 		if(Health<1){
 			
-			Transform CarePackageExplode;
-			CarePackageExplode	= (Transform)Instantiate(KillStreakExplode,gameObject.transform.position,transform.rotation);
+			Instantiate(KillStreakExplode,gameObject.transform.position,transform.rotation);
 			
 			// CarePackageOpened must hold at least one entry; Random.Range with integers excludes
 			// the upper bound, so every index is reachable and none is out of range.

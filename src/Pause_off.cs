@@ -13,8 +13,7 @@ public class Pause_off : MonoBehaviour {
 			// release.
 			Time.timeScale = 0;
 			
-			Transform PauseFab;
-			PauseFab = (Transform)Instantiate(PauseOnFab,transform.position,Quaternion.identity);
+			Instantiate(PauseOnFab,transform.position,Quaternion.identity);
 			Destroy(gameObject);
 		}
 	}

@@ -12,8 +12,7 @@ public class Pause_on : MonoBehaviour {
 			// Resuming restores time before swapping back to the pause-off object.
 			Time.timeScale = 1;
 			
-			Transform PauseFab;
-			PauseFab = (Transform)Instantiate(PauseOffFab,transform.position,Quaternion.identity);
+			Instantiate(PauseOffFab,transform.position,Quaternion.identity);
 			Destroy(gameObject);
 		}
 	}

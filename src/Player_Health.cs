@@ -14,8 +14,7 @@ public class Player_Health : MonoBehaviour {
         if (collision.gameObject.tag == "Enemybullet")
         {
 
-            Transform BloodyScreen;
-            BloodyScreen = (Transform)Instantiate(BloodScreenPrefab, gameObject.transform.position, Quaternion.identity);
+            Instantiate(BloodScreenPrefab, gameObject.transform.position, Quaternion.identity);
 
                 GameObject[] FindAllHealthMeters;
                 FindAllHealthMeters = GameObject.FindGameObjectsWithTag("HealthMeter");

@@ -21,8 +21,7 @@ public Transform EnemyBullet;
   if (Time.time > nextFire) {
        nextFire = Time.time + WaitTime;
       //Instantiate the gun muzzle flash
-		Transform GunMuzzle;
-		GunMuzzle = (Transform)Instantiate (EnemyMuzzleFab, BulletSpawn.gameObject.transform.position, transform.rotation);
+		Instantiate (EnemyMuzzleFab, BulletSpawn.gameObject.transform.position, transform.rotation);
 		
 		Transform Bullet;
 		Bullet = (Transform)Instantiate (EnemyBullet, BulletSpawn.gameObject.transform.position, transform.rotation);

@@ -12,8 +12,6 @@ public int ZoomIn = 40;
 
     public virtual void  Update (){
 
-    // CrosshairHold1 is always true, so the check below just asks whether the camera is zoomed.
-    bool CrosshairHold1  = true;
    if( Input.GetButtonDown("Fire2"))
    {
       // The press and the release both flip isZoomed, so zoom lasts only while Fire2 is held.
@@ -26,7 +24,7 @@ public int ZoomIn = 40;
 		((Behaviour)SearchCrystal1.GetComponent("GUITexture")).enabled = true;
    }
    
-   if(isZoomed == CrosshairHold1){
+   if(isZoomed){
    //	 Determine if isZoomed is true or false 
    camera.fieldOfView = Mathf.Lerp(camera.fieldOfView, ZoomIn, Time.deltaTime * Smooth);
    }
