@@ -9,8 +9,8 @@ public string TagName;
 	
 		GameObject[] gos;
 		gos = GameObject.FindGameObjectsWithTag(TagName); 
-		foreach (GameObject gos02 in gos) 
-		DestroyObject(gos02.gameObject);
+		foreach (GameObject taggedObject in gos) 
+		DestroyObject(taggedObject);
 		// Only this script is removed after 0.2 seconds; until then every object with TagName is
 		// destroyed each frame.
 		Destroy(this, 0.2f); 

@@ -58,7 +58,7 @@ public class Infantry_Follow : MonoBehaviour{
 		// move.
 		InvokeRepeating("ScanForTarget", 0, scanFrequency);
 		// With no object tagged Enemy yet, the target stays empty until a scan finds one.
-		GameObject firstEnemy = GameObject.FindWithTag("Enemy");
+		GameObject firstEnemy = GameObject.FindWithTag(searchTag);
 		if(firstEnemy != null) target = firstEnemy.transform;
 	
 		// randomize our movement & rotation speed

@@ -18,11 +18,11 @@ public class Player_Health : MonoBehaviour {
 
                 GameObject[] FindAllHealthMeters;
                 FindAllHealthMeters = GameObject.FindGameObjectsWithTag("HealthMeter");
-                foreach (GameObject DeleteMeters in FindAllHealthMeters)
+                foreach (GameObject HealthMeter in FindAllHealthMeters)
                 {
-                    Rect inset = DeleteMeters.guiTexture.pixelInset;
+                    Rect inset = HealthMeter.guiTexture.pixelInset;
                     inset.height -= HowMuchDamageTaken;
-                    DeleteMeters.guiTexture.pixelInset = inset;
+                    HealthMeter.guiTexture.pixelInset = inset;
                 }
 
             //killstreaks

@@ -31,7 +31,7 @@ public class Raldetec_Enemy_Follow : MonoBehaviour{
 
 		InvokeRepeating("ScanForTarget", 0, scanFrequency);
 		// This throws if no Player exists when the enemy starts.
-		target = GameObject.FindWithTag("Player").transform;
+		target = GameObject.FindWithTag(searchTag).transform;
 	
 		// randomize our movement & rotation speed
 		moveSpeed = Random.Range(MinimumMoveSpeed, MaximumMoveSpeed);

@@ -20,8 +20,8 @@ public int ZoomIn = 40;
       //	ASSIGN CROSSHAIR TO HOLD 
 		GameObject[] CrosshairHold;
 		CrosshairHold = GameObject.FindGameObjectsWithTag("Crosshair");
-		foreach (GameObject SearchCrystal1 in CrosshairHold )
-		((Behaviour)SearchCrystal1.GetComponent("GUITexture")).enabled = true;
+		foreach (GameObject Crosshair in CrosshairHold )
+		((Behaviour)Crosshair.GetComponent("GUITexture")).enabled = true;
    }
    
    if(isZoomed){
@@ -35,8 +35,8 @@ public int ZoomIn = 40;
     //	ASSIGN CROSSHAIR TO HOLD 
 		GameObject[] CrosshairHold02;
 		CrosshairHold02 = GameObject.FindGameObjectsWithTag("Crosshair");
-		foreach (GameObject CrosshairHolds in CrosshairHold02 )
-		((Behaviour)CrosshairHolds.GetComponent("GUITexture")).enabled = false;
+		foreach (GameObject Crosshair in CrosshairHold02 )
+		((Behaviour)Crosshair.GetComponent("GUITexture")).enabled = false;
    }
    
    if(!isZoomed){//Determine if isZoomed is true or false  
